@@ -52,7 +52,7 @@ namespace TorvaLio
                     }
                 }
 
-                if (SelectedErrorMethod == ErrorMethod.Default)
+                if (SelectedErrorMethod == ErrorMethod.StandardError)
                     FitResults.Text = String.Format("Fitting y = m x:\n\n m = {0:g4} ± {1:g4}\n\n r = {2:g4} (p = {3:g2}%)\n RMSE = {4:g4}",
                                                      lineFit.M, lineFit.dM, lineFit.R, lineFit.R_PROB, lineFit.RMSE);
                 else
@@ -107,7 +107,7 @@ namespace TorvaLio
                     }
                 }
 
-                if (SelectedErrorMethod == ErrorMethod.Default)
+                if (SelectedErrorMethod == ErrorMethod.StandardError)
                     FitResults.Text = String.Format("Fitting y = m x + b:\n\n m = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n\n r = {4:g4} (p = {5:g2}%)\n\n RMSE = {6:g4}",
                                                      polyFit.B, polyFit.DB, polyFit.A, polyFit.DA, polyFit.R, polyFit.R_PROB, polyFit.RMSE);
                 else if (SelectedErrorMethod == ErrorMethod.UserXandYError)
@@ -164,7 +164,7 @@ namespace TorvaLio
                     }
                 }
 
-                if (SelectedErrorMethod == ErrorMethod.Default)
+                if (SelectedErrorMethod == ErrorMethod.StandardError)
                     FitResults.Text = String.Format("Fitting y = a e^(bx):\n\n a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n\n r = {4:g4} (p = {5:g2}%)\n RMSE = {6:g4}",
                                                      B, dB, A, dA, lineFit.R, lineFit.R_PROB, lineFit.RMSE);
                 else if (SelectedErrorMethod == ErrorMethod.UserXandYError)
@@ -217,7 +217,7 @@ namespace TorvaLio
                     }
                 }
 
-                if (SelectedErrorMethod == ErrorMethod.Default)
+                if (SelectedErrorMethod == ErrorMethod.StandardError)
                     FitResults.Text = String.Format("Fitting y = a x^b:\n\n a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n\n r = {4:g4} (p = {5:g2}%)\n RMSE = {6:g4}",
                                                      B, dB, A, dA, lineFit.R, lineFit.R_PROB, lineFit.RMSE);
                 else if (SelectedErrorMethod == ErrorMethod.UserXandYError)
@@ -296,12 +296,12 @@ namespace TorvaLio
                 }
 
 
-                if (SelectedErrorMethod == ErrorMethod.Default || SelectedErrorMethod == ErrorMethod.UserYError)
+                if (SelectedErrorMethod == ErrorMethod.StandardError || SelectedErrorMethod == ErrorMethod.UserYError)
                 {
                     switch (SelectedFitType)
                     {
                         case FitType.Poly2:
-                            if (SelectedErrorMethod == ErrorMethod.Default)
+                            if (SelectedErrorMethod == ErrorMethod.StandardError)
                                 FitResults.Text = String.Format("Fitting y = a + bx + cx^2:\n\n a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n c = {4:g4} ± {5:g4}\n\n RMSE = {6:g4}",
                                                                  polyFit.A, polyFit.DA, polyFit.B, polyFit.DB, polyFit.C, polyFit.DC, polyFit.RMSE);
                             if (SelectedErrorMethod == ErrorMethod.UserYError)
@@ -314,7 +314,7 @@ namespace TorvaLio
                             break;
 
                         case FitType.Poly3:
-                            if (SelectedErrorMethod == ErrorMethod.Default)
+                            if (SelectedErrorMethod == ErrorMethod.StandardError)
                                 FitResults.Text = String.Format("Fitting y = a + bx + cx^2 + dx^3:\n\n a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n c = {4:g4} ± {5:g4}\n d = {6:g4} ± {7:g4}\n\n RMSE = {8:g4}",
                                                                  polyFit.A, polyFit.DA, polyFit.B, polyFit.DB, polyFit.C, polyFit.DC, polyFit.D, polyFit.DD, polyFit.RMSE);
                             if (SelectedErrorMethod == ErrorMethod.UserYError)
@@ -328,7 +328,7 @@ namespace TorvaLio
                             break;
 
                         case FitType.Poly4:
-                            if (SelectedErrorMethod == ErrorMethod.Default)
+                            if (SelectedErrorMethod == ErrorMethod.StandardError)
                                 FitResults.Text = String.Format("Fitting y = a + bx + cx^2 + dx^3 + ex^4:\n\n a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n c = {4:g4} ± {5:g4}\n d = {6:g4} ± {7:g4}\n e = {8:g4} ± {9:g4}\n\n RMSE = {10:g4}",
                                                                  polyFit.A, polyFit.DA, polyFit.B, polyFit.DB, polyFit.C, polyFit.DC, polyFit.D, polyFit.DD, polyFit.E, polyFit.DE, polyFit.RMSE);
                             if (SelectedErrorMethod == ErrorMethod.UserYError)
@@ -343,7 +343,7 @@ namespace TorvaLio
                             break;
 
                         case FitType.Poly5:
-                            if (SelectedErrorMethod == ErrorMethod.Default)
+                            if (SelectedErrorMethod == ErrorMethod.StandardError)
                                 FitResults.Text = String.Format("Fitting y = a + bx + cx^2 + dx^3 + ex^4 + fx^5:\n\n a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n c = {4:g4} ± {5:g4}\n d = {6:g4} ± {7:g4}\n e = {8:g4} ± {9:g4}\n f = {10:g4} ± {11:g4}\n\n RMSE = {12:g4}",
                                                                  polyFit.A, polyFit.DA, polyFit.B, polyFit.DB, polyFit.C, polyFit.DC, polyFit.D, polyFit.DD, polyFit.E, polyFit.DE, polyFit.F, polyFit.DF, polyFit.RMSE);
                             if (SelectedErrorMethod == ErrorMethod.UserYError)
@@ -417,7 +417,7 @@ namespace TorvaLio
                 }
 
 
-                if (SelectedErrorMethod == ErrorMethod.Default)
+                if (SelectedErrorMethod == ErrorMethod.StandardError)
                     FitResults.Text = String.Format("Fitting y = a/x:\n\n a = {0:g4} ± {1:g4}\n\n RMSE = {2:g4} ", inverseFit.A, inverseFit.dA, inverseFit.RMSE);
                 else
                     FitResults.Text = String.Format("Fitting y = a/x:\n\n a = {0:g4} ± {1:g4}\n\n RMSE = {2:g4}\n Reduced chi^2 = {3:g4} (p = {4:g2}%)",
@@ -467,7 +467,7 @@ namespace TorvaLio
                     }
                 }
 
-                if (SelectedErrorMethod == ErrorMethod.Default)
+                if (SelectedErrorMethod == ErrorMethod.StandardError)
                     FitResults.Text = String.Format("Fitting y = a/x + b:\n\n a = {0:g4} ± {1:g4} \n b = {2:g4} ± {3:g4}\n\n RMSE = {4:g4} ",
                                                     inverseFit.A, inverseFit.dA, inverseFit.B, inverseFit.dB, inverseFit.RMSE);
                 else

@@ -233,7 +233,7 @@ namespace TorvaLio
 				functionToolStripTextBox.Text = currentFunction = string.Empty;
 			}
 
-			if (SelectedErrorMethod == ErrorMethod.NoError ||
+			if (SelectedErrorMethod == ErrorMethod.StandardError ||
 				SelectedErrorMethod == ErrorMethod.UserXandYError ||
 				SelectedErrorMethod == ErrorMethod.UserYError)
 			{
@@ -333,7 +333,7 @@ namespace TorvaLio
 
 		private void functionToolStripTextBox_MouseDown(object sender, MouseEventArgs e)
 		{
-			editButtons = EditButtons.function;
+			editButtons = EditButtons.formulaCell;
 		}
 
 		private void dataGridView1_MouseDown(object sender, MouseEventArgs e)
@@ -343,7 +343,7 @@ namespace TorvaLio
 
 		private void cutToolStripButton_Click(object sender, EventArgs e)
 		{
-			if (editButtons == EditButtons.function)
+			if (editButtons == EditButtons.formulaCell)
 			{
 				functionToolStripTextBox.Cut();
 				functionToolStripTextBox.SelectedText = "";
@@ -356,7 +356,7 @@ namespace TorvaLio
 
 		private void copyToolStripButton_Click(object sender, EventArgs e)
 		{
-			if (editButtons == EditButtons.function)
+			if (editButtons == EditButtons.formulaCell)
 			{
 				functionToolStripTextBox.Copy();
 			}
@@ -368,7 +368,7 @@ namespace TorvaLio
 
 		private void pasteToolStripButton_Click(object sender, EventArgs e)
 		{
-			if (editButtons == EditButtons.function)
+			if (editButtons == EditButtons.formulaCell)
 			{
 				functionToolStripTextBox.SelectedText = "";
 				functionToolStripTextBox.Paste();
@@ -601,19 +601,21 @@ namespace TorvaLio
 						try
 						{
 							string[] splitStr = Regex.Split(singleRow, "\t");
-							for (int j = 0; j < splitStr.Length; j++)
+							for (int j = 0, column = firstColTemp; j < splitStr.Length; j++, column++)
 							{
-								if (firstColTemp + j >= dataGridView1.Columns.Count)
+								while (column < dataGridView1.Columns.Count && !dataGridView1.Columns[column].Visible)
+									column++; // hidden error columns take no pasted values
+								if (column >= dataGridView1.Columns.Count)
 									break;
 								splitStr[j] = Regex.Replace(splitStr[j], @"[^.0-9eE\\+\\-]", string.Empty);
 
 								if (Double.TryParse(splitStr[j], out isDoub)) // If it's a double
 								{
-									dataGridView1[firstColTemp + j, firstRowTemp].Value = splitStr[j];
+									dataGridView1[column, firstRowTemp].Value = splitStr[j];
 								}
 								else
 								{
-									dataGridView1[firstColTemp + j, firstRowTemp].Value = null;
+									dataGridView1[column, firstRowTemp].Value = null;
 								}
 							}
 						}

@@ -8,12 +8,6 @@ namespace TorvaLio
 {
     public partial class MainForm : Form
     {
-        //Fitting objects
-        private LINEFIT.LineFit lineFit;
-        private POLYFIT.PolyFit polyFit;
-        private INVERSEFIT.InverseFit inverseFit;
-
-
         //Allows the user to apply a fit
         private void fitToolStripMenuItem_Click(object sender, EventArgs e)
         {

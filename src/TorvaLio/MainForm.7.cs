@@ -120,11 +120,11 @@ namespace TorvaLio
 
 						exps.Clear();
 						// set cursor to hourglass
-						Form.ActiveForm.Cursor = Cursors.WaitCursor;
+						this.Cursor = Cursors.WaitCursor;
 						Expression exp = new Expression(str);
 						if (exp.Errors.Count > 0)
 						{
-							Form.ActiveForm.Cursor = Cursors.Default;
+							this.Cursor = Cursors.Default;
 							MessageBox.Show("Parse Error in your formula. \n" + exp.Errors[0].Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return;
 						}
@@ -136,20 +136,20 @@ namespace TorvaLio
 						{
 							if (kvp.Value.Errors.Count > 0)
 							{
-								Form.ActiveForm.Cursor = Cursors.Default;
+								this.Cursor = Cursors.Default;
 								MessageBox.Show("Parse Error in your formula. \n" + kvp.Value.Errors[0].Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 								return;
 							}
 							object result = kvp.Value.Eval();
 							if (result == null)
 							{
-								Form.ActiveForm.Cursor = Cursors.Default;
+								this.Cursor = Cursors.Default;
 								MessageBox.Show(kvp.Value.Errors[0].Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 								return;
 							}
 							if (kvp.Value.Errors.Count > 0)
 							{
-								Form.ActiveForm.Cursor = Cursors.Default;
+								this.Cursor = Cursors.Default;
 								MessageBox.Show("Invalid function and/or variables. \n" + kvp.Value.Errors[0].Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 								return;
 							}
@@ -159,7 +159,7 @@ namespace TorvaLio
 							}
 						}
 						dataGridView1.Select();
-						Form.ActiveForm.Cursor = Cursors.Default;
+						this.Cursor = Cursors.Default;
 					}
 					else
 					{

@@ -24,9 +24,7 @@ namespace TorvaLio
         LabelsForm GraphLabelForm = new LabelsForm();
         AboutBox AboutTorvaLio = new AboutBox();
 
-        enum FitType { Linear = 0, ExponentialYaEbx, LinearNoYIntercept, PowerLaw, PolynomialFit, InverseFit };
         FitType SelectedFitType;
-        enum ErrorMethod { StdError = 0, UserDY, UserDXDY };
         ErrorMethod SelectedErrorMethod;
         Point mousedown = Point.Empty; // for coordinate tool
         double xresult = 0;
@@ -114,7 +112,7 @@ namespace TorvaLio
 
         private void dataGridView1_Initialize()
         {
-            this.splitContainer1.SplitterDistance = (int)(Form.ActiveForm.Width * 0.20);
+            this.splitContainer1.SplitterDistance = (int)(this.Width * 0.20);
             this.editButtons = EditButtons.dataGrid;
 
             this.dataGridView1.RowCount = 30;
@@ -218,7 +216,7 @@ namespace TorvaLio
         private void Chart1_Initialize()
         {
             SelectedFitType = FitType.Linear;
-            SelectedErrorMethod = ErrorMethod.StdError;
+            SelectedErrorMethod = ErrorMethod.StandardError;
             firstExponentialFitWarning = true;
             firstPowerlawFitWarning = true;
             firstInvalidDataWarning = true;
@@ -280,8 +278,8 @@ namespace TorvaLio
             this.chart1.Printing.PrintDocument.DefaultPageSettings.Landscape = true;
 
             // Table printing
-            TableprintDocument.DefaultPageSettings.Margins = this.chart1.Printing.PrintDocument.DefaultPageSettings.Margins;
-            TableprintDocument.DefaultPageSettings.Landscape = this.chart1.Printing.PrintDocument.DefaultPageSettings.Landscape;
+            TableprintDocument.DefaultPageSettings.Margins = new System.Drawing.Printing.Margins(50, 50, 50, 50);
+            TableprintDocument.DefaultPageSettings.Landscape = true;
 
             this.chart1.Printing.PrintDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.chart1_QueryPrintPage);
             this.chart1.Printing.PrintDocument.EndPrint += new PrintEventHandler(this.chart1_EndPrint);

@@ -7,14 +7,18 @@ namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum CalloutStyle { Borderline }
 
-    public abstract class Annotation
+    public abstract class Annotation : ChartNamedElement
     {
-        public bool Visible { get; set; } = true;
-        public string Text { get; set; } = "";
+        bool visible = true;
+        string text = "";
+        double x = double.NaN, y = double.NaN;
+
+        public bool Visible { get { return visible; } set { visible = value; Changed(); } }
+        public string Text { get { return text; } set { text = value; Changed(); } }
         public Font Font { get; set; } = new Font("Microsoft Sans Serif", 8f);
         public Color BackColor { get; set; } = Color.White;
-        public double X { get; set; } = double.NaN;
-        public double Y { get; set; } = double.NaN;
+        public double X { get { return x; } set { x = value; Changed(); } }
+        public double Y { get { return y; } set { y = value; Changed(); } }
         public double AnchorX { get; set; } = double.NaN;
         public double AnchorY { get; set; } = double.NaN;
         public Axis AxisX { get; set; }

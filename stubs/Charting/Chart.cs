@@ -41,13 +41,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             ChartAreas = new NamedElementCollection<ChartArea>(this);
             Series = new NamedElementCollection<Series>(this);
             Titles = new NamedElementCollection<Title>(this);
+            Annotations = new NamedElementCollection<Annotation>(this);
             Printing = new PrintingManager(this);
         }
 
         public NamedElementCollection<ChartArea> ChartAreas { get; private set; }
         public NamedElementCollection<Series> Series { get; private set; }
         public NamedElementCollection<Title> Titles { get; private set; }
-        public Collection<Annotation> Annotations { get; } = new Collection<Annotation>();
+        public NamedElementCollection<Annotation> Annotations { get; private set; }
         public PrintingManager Printing { get; private set; }
 
         public event EventHandler<ChartPaintEventArgs> PostPaint;
@@ -171,6 +172,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public string Name { get; set; }
         internal Chart Chart { get; set; }
+
+        // the chart redraws itself when what it shows changes
+        internal void Changed()
+        {
+            if (Chart != null)
+                Chart.Invalidate();
+        }
     }
 
     public class NamedElementCollection<T> : Collection<T> where T : ChartNamedElement

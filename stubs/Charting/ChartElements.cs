@@ -24,13 +24,17 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal Axis(ChartArea area, bool vertical) { this.area = area; this.vertical = vertical; }
 
-        public double Minimum { get; set; } = 0;
-        public double Maximum { get; set; } = 1;
+        double minimum = 0, maximum = 1;
+        bool isLogarithmic;
+        string title = "";
+
+        public double Minimum { get { return minimum; } set { minimum = value; area.Changed(); } }
+        public double Maximum { get { return maximum; } set { maximum = value; area.Changed(); } }
         public double Interval { get; set; }
-        public bool IsLogarithmic { get; set; }
+        public bool IsLogarithmic { get { return isLogarithmic; } set { isLogarithmic = value; area.Changed(); } }
         public Grid MinorGrid { get; } = new Grid();
         public LabelStyle LabelStyle { get; } = new LabelStyle();
-        public string Title { get; set; } = "";
+        public string Title { get { return title; } set { title = value; area.Changed(); } }
         public Font TitleFont { get; set; } = new Font("Microsoft Sans Serif", 10f);
 
         double Scale(double value) { return IsLogarithmic ? Math.Log10(value) : value; }
@@ -69,11 +73,28 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color Color { get; set; } = Color.Blue;
         public MarkerStyle MarkerStyle { get; set; } = MarkerStyle.Circle;
         public int MarkerSize { get; set; } = 5;
-        public DataPointCollection Points { get; } = new DataPointCollection();
+        public Series() { Points = new DataPointCollection(this); }
+        public DataPointCollection Points { get; private set; }
     }
 
     public class DataPointCollection : Collection<DataPoint>
     {
+        readonly Series series;
+
+        internal DataPointCollection(Series series) { this.series = series; }
+
+        protected override void InsertItem(int index, DataPoint item)
+        {
+            base.InsertItem(index, item);
+            series.Changed();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            series.Changed();
+        }
+
         public void AddXY(double xValue, double yValue)
         {
             Add(new DataPoint { XValue = xValue, YValues = new[] { yValue } });
@@ -88,7 +109,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Title : ChartNamedElement
     {
-        public string Text { get; set; } = "";
+        string text = "";
+
+        public string Text { get { return text; } set { text = value; Changed(); } }
         public Font Font { get; set; } = new Font("Microsoft Sans Serif", 12f);
     }
 }

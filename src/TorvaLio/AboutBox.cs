@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace TorvaLio
+{
+    /// <summary>
+    /// The program's name, version and what it does
+    /// </summary>
+    public partial class AboutBox : Form
+    {
+        public AboutBox()
+        {
+            InitializeComponent();
+            versionLabel.Text = "Version " + Application.ProductVersion;
+        }
+    }
+}
