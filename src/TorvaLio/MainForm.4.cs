@@ -42,10 +42,34 @@ namespace TorvaLio
 		/// </summary>
 		private void chart1_ClientSizeChanged(object sender, EventArgs e)
 		{
+			if (initialChartClientWidth > 0)
+			{
+				scaleGraph();
+			}
 			if ((lineFit != null || polyFit != null || inverseFit != null) && FitResults.Visible)
 			{
 				drawFitLine();
 			}
+		}
+
+		/// <summary>
+		/// Keeps a results box or error matrix where the user moved it
+		/// </summary>
+		private void chart1_AnnotationPositionChanged(object sender, EventArgs e)
+		{
+			if (sender == FitResults)
+			{
+				manuallyMovedFit = true;
+			}
+			else if (sender == ErrorMatrix)
+			{
+				manuallyMovedErrorMatrix = true;
+			}
+		}
+
+		private void showErrorMatrixToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			ErrorMatrix.Visible = showErrorMatrixToolStripMenuItem.Checked && FitResults.Visible;
 		}
 
 		private void chart1_PostPaint(object sender, ChartPaintEventArgs e)
@@ -776,6 +800,49 @@ namespace TorvaLio
 			}
 			// Mouse coordinates with reference to the upper left hand corner (0,0) of the chart
 			if (!clickedChartAnnotation) mousedown = e.Location;
+		}
+
+		/// <summary>
+		/// With the coordinate tool on, a click on the chart's empty area shows the x and y of that point
+		/// </summary>
+		private void chart1_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (coordinateToolToolStripMenuItem.Checked && e.Location == mousedown)
+			{
+				CoordinateTool.AnchorX = chart1.ChartAreas["ChartArea1"].AxisX.PixelPositionToValue(mousedown.X);
+				CoordinateTool.AnchorY = chart1.ChartAreas["ChartArea1"].AxisY.PixelPositionToValue(mousedown.Y);
+				CoordinateTool.Text = String.Format("x = {0:g4}\ny = {1:g4}", CoordinateTool.AnchorX, CoordinateTool.AnchorY);
+				CoordinateTool.Visible = true;
+			}
+		}
+
+		private void coordinateToolToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			CoordinateTool.Visible = false;
+		}
+
+		/// <summary>
+		/// The plotted points of the rows selected in the grid are the ones the next fit uses
+		/// </summary>
+		private void dataGridView1_SelectionChanged(object sender, EventArgs e)
+		{
+			chart1.Series["SelectedDataPointSeries"].Points.Clear();
+			foreach (DataGridViewRow row in dataGridView1.SelectedRows)
+			{
+				if (row.Cells[xcolumn].Value != null && row.Cells[ycolumn].Value != null &&
+					Double.TryParse(row.Cells[xcolumn].Value.ToString(), out xresult) &&
+					Double.TryParse(row.Cells[ycolumn].Value.ToString(), out yresult))
+				{
+					foreach (DataPoint point in chart1.Series["DataPointSeries"].Points)
+					{
+						if (point.XValue == xresult && point.YValues[0] == yresult)
+						{
+							chart1.Series["SelectedDataPointSeries"].Points.AddXY(xresult, yresult);
+							break;
+						}
+					}
+				}
+			}
 		}
 	}
 }

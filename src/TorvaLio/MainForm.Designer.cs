@@ -11,6 +11,8 @@ namespace TorvaLio
             this.components = new System.ComponentModel.Container();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("&File");
+            this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("&New");
+            this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("&Open...");
             this.fileSaveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("Save &As...");
             this.pageSetupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("Page Set&up...");
             this.printTableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("Print &Table...");
@@ -80,10 +82,14 @@ namespace TorvaLio
             //
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fileToolStripMenuItem, this.fitMenuToolStripMenuItem, this.graphToolStripMenuItem, this.helpToolStripMenuItem });
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.fileSaveAsToolStripMenuItem, new System.Windows.Forms.ToolStripSeparator(),
+                this.newToolStripMenuItem, this.openToolStripMenuItem, this.fileSaveAsToolStripMenuItem, new System.Windows.Forms.ToolStripSeparator(),
                 this.pageSetupToolStripMenuItem, this.printTableToolStripMenuItem, this.printPreviewTableToolStripMenuItem, this.printGraphToolStripMenuItem,
                 new System.Windows.Forms.ToolStripSeparator(), this.exitToolStripMenuItem });
+            this.newToolStripMenuItem.Click += new System.EventHandler(this.newToolStripMenuItem_Click);
+            this.openToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
+            this.openToolStripMenuItem.Click += new System.EventHandler(this.openToolStripMenuItem_Click);
             this.fileSaveAsToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
+            this.fileSaveAsToolStripMenuItem.Click += new System.EventHandler(this.fileSaveAsToolStripMenuItem_Click);
             this.pageSetupToolStripMenuItem.Click += new System.EventHandler(this.pageSetupToolStripMenuItem_Click);
             this.printTableToolStripMenuItem.Click += new System.EventHandler(this.printTableToolStripMenuItem_Click);
             this.printPreviewTableToolStripMenuItem.Click += new System.EventHandler(this.printPreviewTableToolStripMenuItem_Click);
@@ -113,6 +119,8 @@ namespace TorvaLio
             this.userEnteredDYToolStripMenuItem.Click += new System.EventHandler(this.userEnteredDYToolStripMenuItem_Click);
             this.userEnteredDXDYToolStripMenuItem.Click += new System.EventHandler(this.userEnteredDXDYToolStripMenuItem_Click);
             this.fitToolStripMenuItem.Click += new System.EventHandler(this.fitToolStripMenuItem_Click_1);
+            this.showErrorMatrixToolStripMenuItem.CheckOnClick = true;
+            this.showErrorMatrixToolStripMenuItem.Click += new System.EventHandler(this.showErrorMatrixToolStripMenuItem_Click);
             this.graphToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.graphLabelsToolStripMenuItem, this.xAxisOptionsToolStripMenuItem, this.yAxisOptionsToolStripMenuItem,
                 this.swapAxesToolStripMenuItem, this.coordinateToolToolStripMenuItem });
@@ -120,6 +128,8 @@ namespace TorvaLio
             this.xAxisOptionsToolStripMenuItem.Click += new System.EventHandler(this.AxisOptionsToolStripMenuItem_Click);
             this.yAxisOptionsToolStripMenuItem.Click += new System.EventHandler(this.AxisOptionsToolStripMenuItem_Click);
             this.swapAxesToolStripMenuItem.Click += new System.EventHandler(this.swapAxesToolStripMenuItem_Click);
+            this.coordinateToolToolStripMenuItem.CheckOnClick = true;
+            this.coordinateToolToolStripMenuItem.Click += new System.EventHandler(this.coordinateToolToolStripMenuItem_Click);
             this.helpToolStripMenuItem.DropDownItems.Add(this.aboutToolStripMenuItem);
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click_1);
             //
@@ -177,6 +187,7 @@ namespace TorvaLio
             this.dataGridView1.Leave += new System.EventHandler(this.dataGridView1_Leave);
             this.dataGridView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGridView1_KeyDown);
             this.dataGridView1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataGridView1_MouseDown);
+            this.dataGridView1.SelectionChanged += new System.EventHandler(this.dataGridView1_SelectionChanged);
             this.DataGridView1_contextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.cutDataGridToolStripMenuItem, this.copyDataGridToolStripMenuItem, this.pasteDataGridToolStripMenuItem });
             this.cutDataGridToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X;
@@ -203,6 +214,8 @@ namespace TorvaLio
             this.chart1.PostPaint += new System.EventHandler<ChartPaintEventArgs>(this.chart1_PostPaint);
             this.chart1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chart1_MouseDown);
             this.chart1.ClientSizeChanged += new System.EventHandler(this.chart1_ClientSizeChanged);
+            this.chart1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.chart1_MouseClick);
+            this.chart1.AnnotationPositionChanged += new System.EventHandler(this.chart1_AnnotationPositionChanged);
             this.chart1_contextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.fitToolStripMenuItem1, this.xAxisOptionsToolStripMenuItem1, this.yAxisOptionsToolStripMenuItem1 });
             this.fitToolStripMenuItem1.Click += new System.EventHandler(this.fitToolStripMenuItem_Click_1);
@@ -237,6 +250,8 @@ namespace TorvaLio
 
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem newToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem fileSaveAsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pageSetupToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem printTableToolStripMenuItem;

@@ -373,6 +373,11 @@ namespace TorvaLio
         }
 
 
+        private void newToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            resetAll();
+        }
+
         /// <summary>
         /// pops-up fit button(s) if a non-linear plot data was just plotted
         /// </summary>

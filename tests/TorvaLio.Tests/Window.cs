@@ -43,6 +43,13 @@ namespace TorvaLio.Tests
             Application.DoEvents();
         }
 
+        // a mouse button event on the chart, at a pixel: "OnMouseDown", "OnMouseMove", "OnMouseUp" or "OnMouseClick"
+        public void Mouse(string handler, double x, double y)
+        {
+            typeof(Control).GetMethod(handler, Private).Invoke(Chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)x, (int)y, 0) });
+            Application.DoEvents();
+        }
+
         // types into a cell as a user does: edit, then leave the cell
         public void Type(int column, int row, string text)
         {
