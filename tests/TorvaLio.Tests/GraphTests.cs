@@ -7,13 +7,6 @@ namespace TorvaLio.Tests
 {
     public class GraphTests
     {
-        static void Answer(Form dialog, string textBox1, string value1, string textBox2, string value2, string textBox3, string value3)
-        {
-            Window.Field<TextBox>(dialog, textBox1).Text = value1;
-            Window.Field<TextBox>(dialog, textBox2).Text = value2;
-            Window.Field<TextBox>(dialog, textBox3).Text = value3;
-        }
-
         [Fact]
         public void AxisOptionsSetALogScaleAndAManualRange()
         {
@@ -69,7 +62,10 @@ namespace TorvaLio.Tests
                 {
                     Dialogs.CloseWhile(() => window.Click("graphLabelsToolStripMenuItem"), dialog =>
                     {
-                        Answer(dialog, "xTextBox", "Time", "yTextBox", "Distance", "titleTextBox", "Run");
+                        var labels = (LabelsForm)dialog;
+                        labels.XText = "Time";
+                        labels.YText = "Distance";
+                        labels.TitleText = "Run";
                         Window.Field<Button>(dialog, "okButton").PerformClick();
                     });
                     Assert.Equal("Time", window.Chart.ChartAreas["ChartArea1"].AxisX.Title);
