@@ -10,7 +10,7 @@ namespace TorvaLio
         public AboutBox()
         {
             InitializeComponent();
-            versionLabel.Text = "Version " + Application.ProductVersion;
+            versionLabel.Text = "Version " + typeof(AboutBox).Assembly.GetName().Version;
         }
     }
 }
