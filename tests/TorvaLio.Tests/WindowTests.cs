@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -52,6 +53,27 @@ namespace TorvaLio.Tests
                     window.Click("toolStripButton_Fit");
                     Assert.StartsWith("Fitting y = m x + b:\n\n m = 1.96 ± 0.05657\n b = 1.1 ± 0.1549\n", window.Results);
                     Assert.True(window.Chart.Series["FitLineSeries"].Points.Count > 0);
+                }
+            });
+        }
+
+        [Fact]
+        public void PowerLawErrorOfAIsPropagatedFromTheLog10Intercept()
+        {
+            Ui.Run(() =>
+            {
+                using (var window = new Window())
+                {
+                    window.Click("powerLawyAXbToolStripMenuItem");
+                    window.TypeRows(0, "1", "2", "3", "4", "5");
+                    window.TypeRows(2, "2.1", "3.9", "6.2", "7.8", "10");
+                    window.Click("toolStripButton_Fit");
+                    double[] x = { 1, 2, 3, 4, 5 }, y = { 2.1, 3.9, 6.2, 7.8, 10 };
+                    var log10Fit = new STDFIT.StdFit(5, x.Select(Math.Log10).ToArray(), y.Select(Math.Log10).ToArray());
+                    log10Fit.fitline();
+                    double a = Math.Pow(10, log10Fit.B);
+                    Assert.Contains(string.Format(" a = {0:g4} ± {1:g4}\n b = {2:g4} ± {3:g4}\n", a, a * Math.Log(10) * log10Fit.dB, log10Fit.M, log10Fit.dM), window.Results);
+                    Assert.Contains(" a = 2.068 ± 0.05938\n", window.Results);
                 }
             });
         }
