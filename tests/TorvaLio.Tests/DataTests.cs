@@ -13,9 +13,11 @@ namespace TorvaLio.Tests
             {
                 using (var window = new Window())
                 {
+                    var functionBox = window.Get<ToolStripTextBox>("functionToolStripTextBox");
+                    Assert.Equal(250, functionBox.Width); // laid out at its designed width, so it can be typed into
                     window.TypeRows(0, "1", "2", "3");
                     window.Grid.CurrentCell = window.Grid[2, 0];
-                    window.Get<ToolStripTextBox>("functionToolStripTextBox").Text = "=c1*2";
+                    functionBox.Text = "=c1*2";
                     window.Call("functionToolStripTextBox_KeyDown", null, new KeyEventArgs(Keys.Return));
                     Assert.Equal(new object[] { "2", "4", "6" }, Enumerable.Range(0, 3).Select(i => window.Grid[2, i].Value));
                     Assert.Equal(3, window.Chart.Series["DataPointSeries"].Points.Count);
