@@ -1,6 +1,7 @@
 using MathNet.Numerics.LinearAlgebra;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -555,7 +556,9 @@ namespace TorvaLio
 			}
 			else
 			{
-				Clipboard.SetDataObject(dataGridView1.GetClipboardContent());
+				// the selected cells of the visible columns, a line a row (Mono's GetClipboardContent adds the hidden columns)
+				Clipboard.SetText(string.Join("\r\n", dataGridView1.SelectedCells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible)
+					.GroupBy(c => c.RowIndex).OrderBy(row => row.Key).Select(row => string.Join("\t", row.OrderBy(c => c.ColumnIndex).Select(c => c.Value)))));
 			}
 		}
 
@@ -611,7 +614,7 @@ namespace TorvaLio
 					string[] rowCollection =
 						Regex.Split(
 							Clipboard.GetText().TrimEnd("\r\n".ToCharArray()),
-							"\r\n"
+							"\r?\n"
 						);
 					if (rowCollection == null || rowCollection.Length == 0)
 						return;

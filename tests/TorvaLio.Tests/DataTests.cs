@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -47,12 +48,40 @@ namespace TorvaLio.Tests
             {
                 using (var window = new Window())
                 {
-                    Clipboard.SetText("1\t5\r\n2\t7\r\n3\t9\r\n");
+                    Clipboard.SetText("1\t5\r\n2\t7\n3\t9\n"); // rows end in "\r\n" on Windows, in "\n" from Linux programs
                     window.Grid.CurrentCell = window.Grid[0, 0];
                     window.Click("pasteDataGridToolStripMenuItem");
                     Assert.Equal(new object[] { "1", "2", "3" }, Enumerable.Range(0, 3).Select(i => window.Grid[0, i].Value));
                     Assert.Equal(new object[] { "5", "7", "9" }, Enumerable.Range(0, 3).Select(i => window.Grid[2, i].Value));
                     Assert.Equal(3, window.Chart.Series["DataPointSeries"].Points.Count);
+                }
+            });
+        }
+
+        [Fact]
+        public void ABlockCopiedOrCutPastesTheSameValuesAtAnotherRow()
+        {
+            Ui.Run(() =>
+            {
+                using (var window = new Window())
+                {
+                    var grid = window.Grid;
+                    window.TypeRows(0, "1", "2");
+                    window.TypeRows(2, "2.1", "3.9");
+                    Func<int, object[]> block = row => new[] { grid[0, row].Value, grid[2, row].Value, grid[0, row + 1].Value, grid[2, row + 1].Value };
+                    Action<string, int, int> moveBlock = (item, from, to) =>
+                    {
+                        grid.CurrentCell = grid[0, from];
+                        grid[2, from].Selected = grid[0, from + 1].Selected = grid[2, from + 1].Selected = true;
+                        window.Click(item);
+                        grid.CurrentCell = grid[0, to];
+                        window.Click("pasteDataGridToolStripMenuItem");
+                    };
+                    moveBlock("copyDataGridToolStripMenuItem", 0, 9);
+                    Assert.Equal(new object[] { "1", "2.1", "2", "3.9" }, block(9));
+                    moveBlock("cutDataGridToolStripMenuItem", 9, 14);
+                    Assert.Equal(new object[] { null, null, null, null }, block(9));
+                    Assert.Equal(new object[] { "1", "2.1", "2", "3.9" }, block(14));
                 }
             });
         }
