@@ -46,14 +46,14 @@ namespace DXDYLINEFIT
 				}
 			}
 
-			//the first round (m = 0) is the dy-weighted fit; then the weights 1/(dy^2 + m^2 dx^2) follow the slope until it settles
+			//the first round is the unweighted fit (a point may have dy = 0); then the weights 1/(dy^2 + m^2 dx^2) follow the slope until it settles
 			m = 0.0;
 			for (int round = 0; round < 100; round++)
 			{
 				weight_sum = x_sum = x2_sum = xy_sum = y_sum = 0.0;
 				for (int i = 0; i < size; i++)
 				{
-					weight[i] = 1 / (Math.Pow(dy[i], 2.0) + Math.Pow(m * dx[i], 2.0));
+					weight[i] = (round == 0) ? 1.0 : 1 / (Math.Pow(dy[i], 2.0) + Math.Pow(m * dx[i], 2.0));
 					weight_sum = weight_sum + weight[i];
 					x_sum = x_sum + x[i] * weight[i];
 					xy_sum = xy_sum + x[i] * y[i] * weight[i];
@@ -65,7 +65,7 @@ namespace DXDYLINEFIT
 				delta = weight_sum * x2_sum - x_sum * x_sum;
 				b = (x2_sum * y_sum - x_sum * xy_sum) / delta;
 				m_new = (weight_sum * xy_sum - y_sum * x_sum) / delta;
-				bool settled = Math.Abs(m_new - m) <= 1e-10 * Math.Abs(m_new);
+				bool settled = round > 0 && Math.Abs(m_new - m) <= 1e-10 * Math.Abs(m_new);
 				m = m_new;
 				if (settled)
 					break;

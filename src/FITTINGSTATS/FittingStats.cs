@@ -10,7 +10,7 @@ namespace FITTINGSTATS
 		//r probability
 		public double r_probability(double N, double r) //function gives r probability given N and r as parameters
 		{
-			return ((simpsons_rule(r, 1, N) * 2) * Gamma((N - 1) / 2) / (Math.Sqrt(Math.PI) * (Gamma((N - 2) / 2)))) * 100; //change to percent at the end (times 100)
+			return ((simpsons_rule(Math.Abs(r), 1, N) * 2) * Gamma((N - 1) / 2) / (Math.Sqrt(Math.PI) * (Gamma((N - 2) / 2)))) * 100; //change to percent at the end (times 100)
 		}
 
 		private double simpsons_rule(double a, double b, double N) //binumber is the number of partitions

@@ -102,6 +102,25 @@ namespace TorvaLio.Tests
                 Assert.False(dxdy.FIT_ERROR);
                 Assert.True(Math.Abs(dxdy.M - 1) < Math.Abs(dyFit.M - 1) / 2);
                 Assert.True(dxdy.CHI2 < dyFit.CHI2);
+
+                // a point with no y error but an x error still fits
+                double[] line = Values(v => 2 * v + 1);
+                var noDy = new DxDyLineFit(6, x, new double[] { 0.5, 0, 0, 0, 0, 0 }, line, new double[] { 0, 0.1, 0.1, 0.1, 0.1, 0.1 }); noDy.fitline();
+                Assert.Equal(2, noDy.M, 9); Assert.Equal(1, noDy.B, 9);
+            });
+        }
+
+        [Fact]
+        public void RProbabilityOfAFallingLineIsThatOfTheRisingOne()
+        {
+            Ui.Run(() =>
+            {
+                double[] y = { 1.2, 1.9, 3.3, 3.8, 5.2, 5.9 };
+                var rising = new StdFit(6, x, y); rising.fitline();
+                var falling = new StdFit(6, x, Array.ConvertAll(y, v => -v)); falling.fitline();
+                Assert.Equal(-rising.R, falling.R, 9);
+                Assert.Equal(rising.R_PROB, falling.R_PROB, 9);
+                Assert.InRange(falling.R_PROB, 0, 1);
             });
         }
 
