@@ -43,8 +43,8 @@ namespace TorvaLio.Tests
     // Runs an action that opens a modal dialog (a MessageBox, say), and closes that dialog from a timer.
     static class Dialogs
     {
-        // returns the captions of the dialogs that were closed
-        public static string CloseWhile(Action action, Action<Form> answer = null)
+        // returns the captions of the dialogs that were closed; a Windows Forms dialog with a button reading `button` is answered with it
+        public static string CloseWhile(Action action, Action<Form> answer = null, string button = null)
         {
             string captions = "";
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -53,8 +53,11 @@ namespace TorvaLio.Tests
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     captions += dialog.Text + ";";
+                    Button reply = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
                     if (answer != null && dialog.GetType().Assembly == typeof(MainForm).Assembly)
                         answer(dialog);
+                    else if (reply != null)
+                        reply.PerformClick();
                     else
                         dialog.Close();
                 }

@@ -63,6 +63,21 @@ namespace TorvaLio.Tests
         }
 
         [Fact]
+        public void ClosingWithChangesStaysOpenWhenTheSaveItAsksForIsCancelled()
+        {
+            Ui.Run(() =>
+            {
+                using (var window = new Window())
+                {
+                    TypeLine(window);
+                    Assert.StartsWith("Save changes?;", Dialogs.CloseWhile(() => window.Form.Close(), button: "Yes"));
+                    Assert.True(window.Form.Visible);
+                    Assert.Equal("untitled.jft*", window.Get<ToolStripStatusLabel>("fileNameToolStripStatusLabel").Text);
+                }
+            });
+        }
+
+        [Fact]
         public void OpenRefusesAFileThatIsNotATorvaLioFile()
         {
             Ui.Run(() =>
