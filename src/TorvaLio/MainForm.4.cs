@@ -468,7 +468,7 @@ namespace TorvaLio
 						foreach (DataGridViewCell dgvc in dataGridView1.SelectedCells)
 						{
 							dgvc.Value = null;
-							string varName = @"[cC][" + dgvc.ColumnIndex.ToString() + "]";
+							string varName = @"[cC][" + FunctionVariableNumber(dgvc.ColumnIndex) + "]";
 							if (Regex.IsMatch(currentFunction, varName))
 							{
 								dataGridView1[fcnColIndex, dgvc.RowIndex].Value = null;
@@ -529,7 +529,7 @@ namespace TorvaLio
 							foreach (DataGridViewCell dgvc in dataGridView1.SelectedCells)
 							{
 								dgvc.Value = null;
-								string varName = "[cC][" + dgvc.ColumnIndex.ToString() + "]";
+								string varName = "[cC][" + FunctionVariableNumber(dgvc.ColumnIndex) + "]";
 								if (Regex.IsMatch(currentFunction, varName))
 								{
 									dataGridView1[fcnColIndex, dgvc.RowIndex].Value = null;
@@ -580,6 +580,7 @@ namespace TorvaLio
 
 			int firstRow;
 			int lastRow;
+			int firstCol = dataGridView1.CurrentCell.ColumnIndex, lastCol = firstCol; // the pasted columns
 
 			// Check if cell is in edit mode, if so handle it differently than a cell that isn't in edit mode
 			if (dataGridView1.CurrentCell.IsInEditMode)
@@ -606,6 +607,7 @@ namespace TorvaLio
 						firstColTemp = dgvc.ColumnIndex;
 				}
 				firstRow = firstRowTemp;
+				firstCol = lastCol = firstColTemp;
 
 				// If the text is pasted, add it into the current textbox
 				if (Clipboard.ContainsText())
@@ -634,6 +636,7 @@ namespace TorvaLio
 									column++; // hidden error columns take no pasted values
 								if (column >= dataGridView1.Columns.Count)
 									break;
+								lastCol = Math.Max(lastCol, column);
 								splitStr[j] = Regex.Replace(splitStr[j], @"[^.0-9eE\\+\\-]", string.Empty);
 
 								if (Double.TryParse(splitStr[j], out isDoub)) // If it's a double
@@ -672,7 +675,7 @@ namespace TorvaLio
 						if (i >= dataGridView1.Rows.Count)
 							break;
 						dataGridView1.CurrentCell = dataGridView1[fcnColIndex, i];
-						string varName = @"[cC][" + dataGridView1.CurrentCell.ColumnIndex + "]";
+						string varName = @"[cC][" + FunctionVariableNumber(firstCol) + "-" + FunctionVariableNumber(lastCol) + "]";
 						if (Regex.IsMatch(currentFunction, varName))
 						{
 							ApplyFunction(false, currentFunction);

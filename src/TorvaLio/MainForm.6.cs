@@ -755,7 +755,7 @@ namespace TorvaLio
                 else
                 {
                     //Re-apply the function if it refers to the edited column
-                    string z = "[cC][" + dataGridView1.CurrentCell.ColumnIndex.ToString() + "]";
+                    string z = "[cC][" + FunctionVariableNumber(dataGridView1.CurrentCell.ColumnIndex) + "]";
                     if (System.Text.RegularExpressions.Regex.IsMatch(currentFunction, z))
                     {
                         ApplyFunction(false, currentFunction);

@@ -310,6 +310,14 @@ namespace TorvaLio
 		}
 
 		/// <summary>
+		/// The n by which the function bar names a grid column (cn): its place among the visible columns
+		/// </summary>
+		private int FunctionVariableNumber(int columnIndex)
+		{
+			return dataGridView1.Columns.Cast<DataGridViewColumn>().Count(column => column.Visible && column.Index <= columnIndex);
+		}
+
+		/// <summary>
 		/// Catch Return key in functionToolStripTextBox and supply parser with string
 		/// </summary>
 		/// <param name="sender"></param>

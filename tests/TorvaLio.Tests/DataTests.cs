@@ -23,6 +23,17 @@ namespace TorvaLio.Tests
                     Assert.Equal(new object[] { "2", "4", "6" }, Enumerable.Range(0, 3).Select(i => window.Grid[2, i].Value));
                     Assert.Equal(3, window.Chart.Series["DataPointSeries"].Points.Count);
                     Assert.Equal("c2", window.Get<ToolStripLabel>("functionToolStripLabel").Text);
+
+                    // editing, pasting into or deleting an X reapplies c1*2 to its Y
+                    window.Type(0, 0, "5");
+                    Assert.Equal("10", window.Grid[2, 0].Value);
+                    Clipboard.SetText("7\t0");
+                    window.Grid.CurrentCell = window.Grid[0, 1];
+                    window.Click("pasteDataGridToolStripMenuItem");
+                    Assert.Equal("14", window.Grid[2, 1].Value);
+                    window.Grid.CurrentCell = window.Grid[0, 2];
+                    window.Call("dataGridView1_KeyDown", null, new KeyEventArgs(Keys.Delete));
+                    Assert.Null(window.Grid[2, 2].Value);
                 }
             });
         }
