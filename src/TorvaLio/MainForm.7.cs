@@ -41,7 +41,7 @@ namespace TorvaLio
 							{
 								if (dataGridView1[0, i].Value != null && double.TryParse(dataGridView1[0, i].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]1", dataGridView1[0, i].Value.ToString());
+									str = Regex.Replace(str, "[cC]1", "(" + dataGridView1[0, i].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -52,7 +52,7 @@ namespace TorvaLio
 								{
 									if (dataGridView1[2, i].Value != null && double.TryParse(dataGridView1[2, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]2", dataGridView1[2, i].Value.ToString());
+										str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[2, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -60,7 +60,7 @@ namespace TorvaLio
 								{
 									if (dataGridView1[1, i].Value != null && double.TryParse(dataGridView1[1, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]2", dataGridView1[1, i].Value.ToString());
+										str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[1, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -72,7 +72,7 @@ namespace TorvaLio
 								{
 									if (dataGridView1[3, i].Value != null && double.TryParse(dataGridView1[3, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]3", dataGridView1[3, i].Value.ToString());
+										str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[3, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -80,7 +80,7 @@ namespace TorvaLio
 								{
 									if (dataGridView1[2, i].Value != null && double.TryParse(dataGridView1[2, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]3", dataGridView1[2, i].Value.ToString());
+										str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[2, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -92,7 +92,7 @@ namespace TorvaLio
 								{
 									if (dataGridView1[3, i].Value != null && double.TryParse(dataGridView1[3, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]4", dataGridView1[3, i].Value.ToString());
+										str = Regex.Replace(str, "[cC]4", "(" + dataGridView1[3, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -170,7 +170,7 @@ namespace TorvaLio
 						{
 							if (dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 							{
-								str = Regex.Replace(str, "[cC]1", dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+								str = Regex.Replace(str, "[cC]1", "(" + dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 								textBoxChanged = true;
 							}
 						}
@@ -181,7 +181,7 @@ namespace TorvaLio
 							{
 								if (dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]2", dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+									str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -189,7 +189,7 @@ namespace TorvaLio
 							{
 								if (dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]2", dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+									str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -201,7 +201,7 @@ namespace TorvaLio
 							{
 								if (dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]3", dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+									str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -209,7 +209,7 @@ namespace TorvaLio
 							{
 								if (dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]3", dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+									str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -221,7 +221,7 @@ namespace TorvaLio
 							{
 								if (dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]4", dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+									str = Regex.Replace(str, "[cC]4", "(" + dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
