@@ -43,7 +43,7 @@ namespace TorvaLio
 
                             if (!foundx1)
                             {
-                                x1 = xtmp;
+                                x1 = x2 = xtmp;
                                 foundx1 = true;
                             }
 
@@ -98,7 +98,7 @@ namespace TorvaLio
 
                             if (!foundx1)
                             {
-                                x1 = xtmp;
+                                x1 = x2 = xtmp;
                                 foundx1 = true;
                             }
 
@@ -158,7 +158,7 @@ namespace TorvaLio
 
                         if (!foundx1)
                         {
-                            x1 = xtmp;
+                            x1 = x2 = xtmp;
                             foundx1 = true;
                         }
                     }
@@ -196,6 +196,8 @@ namespace TorvaLio
                 for (int i = 0; i <= 1000; i++)
                 {
                     xtmp = xmin + ((float)i * x_increment);
+                    if (xtmp <= 0)
+                        continue; // the fit takes log10(x): x > 0 only
                     ytmp = B * Math.Pow(xtmp, A);
 
                     this.chart1.Series["FitLineSeries"].Points.AddXY(xtmp, ytmp);
@@ -210,7 +212,7 @@ namespace TorvaLio
 
                         if (!foundx1)
                         {
-                            x1 = xtmp;
+                            x1 = x2 = xtmp;
                             foundx1 = true;
                         }
                     }
@@ -287,7 +289,7 @@ namespace TorvaLio
 
                             if (!foundx1)
                             {
-                                x1 = xtmp;
+                                x1 = x2 = xtmp;
                                 foundx1 = true;
                             }
                         }
@@ -388,6 +390,8 @@ namespace TorvaLio
                     xtmp = xmin + ((float)i * x_increment);
                     if (xtmp != 0)
                         ytmp = inverseFit.A / xtmp;
+                    else
+                        continue; // no y at x = 0
 
                     if ((XAxisOptions.LogChecked && !YAxisOptions.LogChecked && xtmp > 0)
                         | (YAxisOptions.LogChecked && !XAxisOptions.LogChecked && ytmp > 0)
@@ -408,7 +412,7 @@ namespace TorvaLio
 
                             if (!foundx1)
                             {
-                                x1 = xtmp;
+                                x1 = x2 = xtmp;
                                 foundx1 = true;
                             }
                         }
@@ -440,6 +444,8 @@ namespace TorvaLio
                     xtmp = xmin + ((float)i * x_increment);
                     if (xtmp != 0)
                         ytmp = inverseFit.A / xtmp + inverseFit.B;
+                    else
+                        continue; // no y at x = 0
 
                     if ((XAxisOptions.LogChecked && !YAxisOptions.LogChecked && xtmp > 0)
                      || (YAxisOptions.LogChecked && !XAxisOptions.LogChecked && ytmp > 0)
@@ -459,7 +465,7 @@ namespace TorvaLio
 
                             if (!foundx1)
                             {
-                                x1 = xtmp;
+                                x1 = x2 = xtmp;
                                 foundx1 = true;
                             }
                         }
