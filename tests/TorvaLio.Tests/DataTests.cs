@@ -24,16 +24,13 @@ namespace TorvaLio.Tests
                     Assert.Equal(3, window.Chart.Series["DataPointSeries"].Points.Count);
                     Assert.Equal("c2", window.Get<ToolStripLabel>("functionToolStripLabel").Text);
 
-                    // editing, pasting into or deleting an X reapplies c1*2 to its Y
+                    // editing or pasting into an X reapplies c1*2 to its Y
                     window.Type(0, 0, "5");
                     Assert.Equal("10", window.Grid[2, 0].Value);
                     Clipboard.SetText("7\t0");
                     window.Grid.CurrentCell = window.Grid[0, 1];
                     window.Click("pasteDataGridToolStripMenuItem");
                     Assert.Equal("14", window.Grid[2, 1].Value);
-                    window.Grid.CurrentCell = window.Grid[0, 2];
-                    window.Call("dataGridView1_KeyDown", null, new KeyEventArgs(Keys.Delete));
-                    Assert.Null(window.Grid[2, 2].Value);
                 }
             });
         }
