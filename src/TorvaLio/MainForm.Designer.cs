@@ -118,7 +118,7 @@ namespace TorvaLio
             this.standardErrorToolStripMenuItem.Click += new System.EventHandler(this.standardErrorToolStripMenuItem_Click);
             this.userEnteredDYToolStripMenuItem.Click += new System.EventHandler(this.userEnteredDYToolStripMenuItem_Click);
             this.userEnteredDXDYToolStripMenuItem.Click += new System.EventHandler(this.userEnteredDXDYToolStripMenuItem_Click);
-            this.fitToolStripMenuItem.Click += new System.EventHandler(this.fitToolStripMenuItem_Click_1);
+            this.fitToolStripMenuItem.Click += new System.EventHandler(this.fitToolStripMenuItem_Click);
             this.showErrorMatrixToolStripMenuItem.CheckOnClick = true;
             this.showErrorMatrixToolStripMenuItem.Click += new System.EventHandler(this.showErrorMatrixToolStripMenuItem_Click);
             this.graphToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -131,7 +131,7 @@ namespace TorvaLio
             this.coordinateToolToolStripMenuItem.CheckOnClick = true;
             this.coordinateToolToolStripMenuItem.Click += new System.EventHandler(this.coordinateToolToolStripMenuItem_Click);
             this.helpToolStripMenuItem.DropDownItems.Add(this.aboutToolStripMenuItem);
-            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click_1);
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             //
             // toolStrip1
             //
@@ -143,7 +143,7 @@ namespace TorvaLio
             this.copyToolStripButton.Click += new System.EventHandler(this.copyToolStripButton_Click);
             this.pasteToolStripButton.Click += new System.EventHandler(this.pasteToolStripButton_Click);
             this.toolStripButton_Fit.CheckOnClick = true;
-            this.toolStripButton_Fit.Click += new System.EventHandler(this.fitToolStripMenuItem_Click);
+            this.toolStripButton_Fit.Click += new System.EventHandler(this.toolStripButton_Fit_Click);
             this.showErrorBarsToolStripButton.CheckOnClick = true;
             this.showErrorBarsToolStripButton.Enabled = false;
             this.showErrorBarsToolStripButton.Click += new System.EventHandler(this.showErrorBarsToolStripButton_Click);
@@ -219,7 +219,7 @@ namespace TorvaLio
             this.chart1.AnnotationPositionChanged += new System.EventHandler(this.chart1_AnnotationPositionChanged);
             this.chart1_contextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.fitToolStripMenuItem1, this.xAxisOptionsToolStripMenuItem1, this.yAxisOptionsToolStripMenuItem1 });
-            this.fitToolStripMenuItem1.Click += new System.EventHandler(this.fitToolStripMenuItem_Click_1);
+            this.fitToolStripMenuItem1.Click += new System.EventHandler(this.fitToolStripMenuItem_Click);
             this.xAxisOptionsToolStripMenuItem1.Click += new System.EventHandler(this.AxisOptionsToolStripMenuItem_Click);
             this.yAxisOptionsToolStripMenuItem1.Click += new System.EventHandler(this.AxisOptionsToolStripMenuItem_Click);
             //
@@ -240,8 +240,8 @@ namespace TorvaLio
             this.Controls.Add(this.statusStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Text = "TorvaLio";
-            this.Load += new System.EventHandler(this.Form1_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);

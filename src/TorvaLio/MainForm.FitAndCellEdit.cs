@@ -9,7 +9,7 @@ namespace TorvaLio
     public partial class MainForm : Form
     {
         //Allows the user to apply a fit
-        private void fitToolStripMenuItem_Click(object sender, EventArgs e)
+        private void toolStripButton_Fit_Click(object sender, EventArgs e)
         {
             if (toolStripButton_Fit.CheckState == CheckState.Checked)
             {
@@ -680,7 +680,7 @@ namespace TorvaLio
         }
 
         //Clicking on the fit menu item performs the same actions as clicking the fit button
-        private void fitToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void fitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             toolStripButton_Fit.PerformClick();
         }

@@ -240,7 +240,7 @@ namespace TorvaLio
 					else if (chart1.Series["SelectedDataPointSeries"].Points.Count > 0)
 						RePlotData(false, false);
 
-					fitToolStripMenuItem_Click(this, e);
+					toolStripButton_Fit_Click(this, e);
 				}
 				else RePlotData(true, true);
 

@@ -103,7 +103,7 @@ namespace TorvaLio
         //*****************************************************
         // Initialization methods *****************************
         //*****************************************************
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             dataGridView1_Initialize();
 
