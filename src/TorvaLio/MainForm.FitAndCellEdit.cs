@@ -755,8 +755,8 @@ namespace TorvaLio
                 else
                 {
                     //Re-apply the function if it refers to the edited column
-                    string z = "[cC][" + FunctionVariableNumber(dataGridView1.CurrentCell.ColumnIndex) + "]";
-                    if (System.Text.RegularExpressions.Regex.IsMatch(currentFunction, z))
+                    string varName = "[cC][" + FunctionVariableNumber(dataGridView1.CurrentCell.ColumnIndex) + "]";
+                    if (System.Text.RegularExpressions.Regex.IsMatch(currentFunction, varName))
                     {
                         ApplyFunction(false, currentFunction);
                     }

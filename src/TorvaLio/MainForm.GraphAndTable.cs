@@ -110,7 +110,7 @@ namespace TorvaLio
 				// DRAW X- AND Y-ERROR BARS
 				if (SelectedErrorMethod == ErrorMethod.UserXandYError)
 				{
-					double xtemp, xtemp2, ytemp, ytemp2, yatemp, ymaxtemp, xatemp, xmaxtemp;
+					double xtemp, dxtemp, ytemp, dytemp, yatemp, ymaxtemp, xatemp, xmaxtemp;
 					for (int i = 0; i < dataGridView1.RowCount; i++)
 					{
 						if (dataGridView1[xcolumn, i].Value != null &&
@@ -118,29 +118,29 @@ namespace TorvaLio
 							dataGridView1[ycolumn, i].Value != null &&
 							dataGridView1[dycolumn, i].Value != null &&
 							Double.TryParse(dataGridView1[xcolumn, i].Value.ToString(), out xtemp) &&
-							Double.TryParse(dataGridView1[dxcolumn, i].Value.ToString(), out xtemp2) &&
+							Double.TryParse(dataGridView1[dxcolumn, i].Value.ToString(), out dxtemp) &&
 							Double.TryParse(dataGridView1[ycolumn, i].Value.ToString(), out ytemp) &&
-							Double.TryParse(dataGridView1[dycolumn, i].Value.ToString(), out ytemp2))
+							Double.TryParse(dataGridView1[dycolumn, i].Value.ToString(), out dytemp))
 						{
-							xatemp = xtemp - xtemp2 < xmin ?
+							xatemp = xtemp - dxtemp < xmin ?
 								chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xmin) :
-								chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xtemp - xtemp2);
+								chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xtemp - dxtemp);
 
-							xmaxtemp = xtemp + xtemp2 > xmax ?
+							xmaxtemp = xtemp + dxtemp > xmax ?
 								chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xmax) :
-								chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xtemp + xtemp2);
+								chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xtemp + dxtemp);
 	
 							errorBarGraphics.DrawLine(chartPen,
 								(float)xatemp, (float)(chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ytemp)),
 								(float)xmaxtemp, (float)(chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ytemp)));
 
-							yatemp = ytemp - ytemp2 < ymin ?
+							yatemp = ytemp - dytemp < ymin ?
 								chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ymin) :
-								chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ytemp - ytemp2);
+								chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ytemp - dytemp);
 
-							ymaxtemp = ytemp + ytemp2 > ymax ?
+							ymaxtemp = ytemp + dytemp > ymax ?
 								chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ymax) :
-								chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ytemp + ytemp2);
+								chart1.ChartAreas["ChartArea1"].AxisY.ValueToPixelPosition(ytemp + dytemp);
 
 							errorBarGraphics.DrawLine(chartPen,
 								(float)(chart1.ChartAreas["ChartArea1"].AxisX.ValueToPixelPosition(xtemp)), (float)(yatemp),
@@ -688,7 +688,7 @@ namespace TorvaLio
 			outOfRangeWarning = false;
 			pasteFormatWarning = false;
 			String pasteFormatWarningMessage = string.Empty;
-			double tempChara;
+			double pastedValue;
 			for (int i = firstRow; i < lastRow; i++)
 			{
 				for (int j = 0; j < dataGridView1.ColumnCount; j++)
@@ -697,8 +697,8 @@ namespace TorvaLio
 					{
 						try
 						{
-							tempChara = Double.Parse(dataGridView1[j, i].Value.ToString());
-							if (tempChara <= PLOT_MIN || tempChara >= PLOT_MAX)
+							pastedValue = Double.Parse(dataGridView1[j, i].Value.ToString());
+							if (pastedValue <= PLOT_MIN || pastedValue >= PLOT_MAX)
 							{
 								outOfRangeWarning = true;
 							}
@@ -735,16 +735,16 @@ namespace TorvaLio
 		}
 		private void RowCounttoolStripComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			int temp;
-			if (int.TryParse(RowCounttoolStripComboBox.Text, out temp))
+			int rowCount;
+			if (int.TryParse(RowCounttoolStripComboBox.Text, out rowCount))
 			{
-				if (temp < highestCompleteRow)
+				if (rowCount < highestCompleteRow)
 				{
 					return;
 				}
-				else if (temp <= 1000)
+				else if (rowCount <= 1000)
 				{
-					dataGridView1.RowCount = temp;
+					dataGridView1.RowCount = rowCount;
 					for (int i = 1; i <= dataGridView1.RowCount; i++)
 					{
 						dataGridView1.Rows[i - 1].HeaderCell.Value = i.ToString();
