@@ -62,7 +62,6 @@ namespace FITTINGSTATS
 
 		private double left_end_point(double chi_o, double d) //function for the left end of a chi2 distribution integral
 		{
-			double desired = 0.0;
 			double chi_dx = .005; //good value
 			double dx;
 			double sum = 0.0;
@@ -82,8 +81,7 @@ namespace FITTINGSTATS
 			}
 
 
-			desired = sum;
-			return desired;
+			return sum;
 		}
 
 		public double chi2_probability(double chi2_o, double d) //function to find the chi squared probability (not significance) for a given chi2 distribution

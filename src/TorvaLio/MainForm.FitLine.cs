@@ -22,7 +22,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
                     ytmp = lineFit.M * xtmp;
 
                     if ((XAxisOptions.LogChecked && !YAxisOptions.LogChecked && xtmp > 0)
@@ -73,7 +73,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
 
                     if (SelectedErrorMethod == ErrorMethod.UserXandYError)
                         ytmp = lineFit.M * xtmp + lineFit.B;
@@ -143,7 +143,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
                     ytmp = B * Math.Exp(A * xtmp);
 
                     this.chart1.Series["FitLineSeries"].Points.AddXY(xtmp, ytmp);
@@ -195,7 +195,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
                     if (xtmp <= 0)
                         continue; // the fit takes log10(x): x > 0 only
                     ytmp = B * Math.Pow(xtmp, A);
@@ -250,7 +250,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
 
                     switch (SelectedFitType)
                     {
@@ -387,7 +387,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
                     if (xtmp != 0)
                         ytmp = inverseFit.A / xtmp;
                     else
@@ -441,7 +441,7 @@ namespace TorvaLio
 
                 for (int i = 0; i <= 1000; i++)
                 {
-                    xtmp = xmin + ((float)i * x_increment);
+                    xtmp = xmin + (i * x_increment);
                     if (xtmp != 0)
                         ytmp = inverseFit.A / xtmp + inverseFit.B;
                     else

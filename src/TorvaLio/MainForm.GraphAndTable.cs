@@ -802,7 +802,7 @@ namespace TorvaLio
 			else
 			{
 				clickedPoint = -1;
-				clickedChartAnnotation = (chart1.HitTest(e.X, e.Y).ChartElementType == ChartElementType.Annotation) ? true : false;
+				clickedChartAnnotation = chart1.HitTest(e.X, e.Y).ChartElementType == ChartElementType.Annotation;
 			}
 			// Mouse coordinates with reference to the upper left hand corner (0,0) of the chart
 			if (!clickedChartAnnotation) mousedown = e.Location;
