@@ -39,9 +39,9 @@ namespace TorvaLio
 							// 1st col, if enabled (3,4)
 							if (Regex.IsMatch(str, "[cC]1"))
 							{
-								if (dataGridView1[0, i].Value != null && double.TryParse(dataGridView1[0, i].Value.ToString(), out d))
+								if (dataGridView1[xcolumn, i].Value != null && double.TryParse(dataGridView1[xcolumn, i].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]1", "(" + dataGridView1[0, i].Value.ToString() + ")");
+									str = Regex.Replace(str, "[cC]1", "(" + dataGridView1[xcolumn, i].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -50,17 +50,17 @@ namespace TorvaLio
 							{
 								if (this.SelectedErrorMethod == ErrorMethod.StandardError || this.SelectedErrorMethod == ErrorMethod.UserYError)
 								{
-									if (dataGridView1[2, i].Value != null && double.TryParse(dataGridView1[2, i].Value.ToString(), out d))
+									if (dataGridView1[ycolumn, i].Value != null && double.TryParse(dataGridView1[ycolumn, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[2, i].Value.ToString() + ")");
+										str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[ycolumn, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
 								else if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 								{
-									if (dataGridView1[1, i].Value != null && double.TryParse(dataGridView1[1, i].Value.ToString(), out d))
+									if (dataGridView1[dxcolumn, i].Value != null && double.TryParse(dataGridView1[dxcolumn, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[1, i].Value.ToString() + ")");
+										str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[dxcolumn, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -70,17 +70,17 @@ namespace TorvaLio
 							{
 								if (this.SelectedErrorMethod == ErrorMethod.UserYError)
 								{
-									if (dataGridView1[3, i].Value != null && double.TryParse(dataGridView1[3, i].Value.ToString(), out d))
+									if (dataGridView1[dycolumn, i].Value != null && double.TryParse(dataGridView1[dycolumn, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[3, i].Value.ToString() + ")");
+										str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[dycolumn, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
 								else if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 								{
-									if (dataGridView1[2, i].Value != null && double.TryParse(dataGridView1[2, i].Value.ToString(), out d))
+									if (dataGridView1[ycolumn, i].Value != null && double.TryParse(dataGridView1[ycolumn, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[2, i].Value.ToString() + ")");
+										str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[ycolumn, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -90,9 +90,9 @@ namespace TorvaLio
 							{
 								if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 								{
-									if (dataGridView1[3, i].Value != null && double.TryParse(dataGridView1[3, i].Value.ToString(), out d))
+									if (dataGridView1[dycolumn, i].Value != null && double.TryParse(dataGridView1[dycolumn, i].Value.ToString(), out d))
 									{
-										str = Regex.Replace(str, "[cC]4", "(" + dataGridView1[3, i].Value.ToString() + ")");
+										str = Regex.Replace(str, "[cC]4", "(" + dataGridView1[dycolumn, i].Value.ToString() + ")");
 										textBoxChanged = true;
 									}
 								}
@@ -168,9 +168,9 @@ namespace TorvaLio
 						// 1st col, if enabled (3,4)
 						if (Regex.IsMatch(str, "[cC]1"))
 						{
-							if (dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
+							if (dataGridView1[xcolumn, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[xcolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 							{
-								str = Regex.Replace(str, "[cC]1", "(" + dataGridView1[0, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
+								str = Regex.Replace(str, "[cC]1", "(" + dataGridView1[xcolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 								textBoxChanged = true;
 							}
 						}
@@ -179,17 +179,17 @@ namespace TorvaLio
 						{
 							if (this.SelectedErrorMethod == ErrorMethod.StandardError || this.SelectedErrorMethod == ErrorMethod.UserYError)
 							{
-								if (dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
+								if (dataGridView1[ycolumn, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[ycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
+									str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[ycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
 							else if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 							{
-								if (dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
+								if (dataGridView1[dxcolumn, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[dxcolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[1, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
+									str = Regex.Replace(str, "[cC]2", "(" + dataGridView1[dxcolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -199,17 +199,17 @@ namespace TorvaLio
 						{
 							if (this.SelectedErrorMethod == ErrorMethod.UserYError)
 							{
-								if (dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
+								if (dataGridView1[dycolumn, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[dycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
+									str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[dycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
 							else if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 							{
-								if (dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
+								if (dataGridView1[ycolumn, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[ycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
+									str = Regex.Replace(str, "[cC]3", "(" + dataGridView1[ycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -219,9 +219,9 @@ namespace TorvaLio
 						{
 							if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 							{
-								if (dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
+								if (dataGridView1[dycolumn, dataGridView1.CurrentCell.RowIndex].Value != null && double.TryParse(dataGridView1[dycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString(), out d))
 								{
-									str = Regex.Replace(str, "[cC]4", "(" + dataGridView1[3, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
+									str = Regex.Replace(str, "[cC]4", "(" + dataGridView1[dycolumn, dataGridView1.CurrentCell.RowIndex].Value.ToString() + ")");
 									textBoxChanged = true;
 								}
 							}
@@ -345,45 +345,45 @@ namespace TorvaLio
 					fcnColIndex = dataGridView1.CurrentCell.ColumnIndex;
 					if (this.SelectedErrorMethod == ErrorMethod.StandardError)
 					{
-						if (fcnColIndex == 0)
+						if (fcnColIndex == xcolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c1" : "f(x)";
 						}
-						if (fcnColIndex == 2)
+						if (fcnColIndex == ycolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c2" : "f(x)";
 						}
 					}
 					else if (this.SelectedErrorMethod == ErrorMethod.UserYError)
 					{
-						if (fcnColIndex == 0)
+						if (fcnColIndex == xcolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c1" : "f(x)";
 						}
-						if (fcnColIndex == 2)
+						if (fcnColIndex == ycolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c2" : "f(x)";
 						}
-						if (fcnColIndex == 3)
+						if (fcnColIndex == dycolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c3" : "f(x)";
 						}
 					}
 					else if (this.SelectedErrorMethod == ErrorMethod.UserXandYError)
 					{
-						if (fcnColIndex == 0)
+						if (fcnColIndex == xcolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c1" : "f(x)";
 						}
-						if (fcnColIndex == 1)
+						if (fcnColIndex == dxcolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c2" : "f(x)";
 						}
-						if (fcnColIndex == 2)
+						if (fcnColIndex == ycolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c3" : "f(x)";
 						}
-						if (fcnColIndex == 3)
+						if (fcnColIndex == dycolumn)
 						{
 							functionToolStripLabel.Text = (dataGridView1.CurrentCell.ColumnIndex == fcnColIndex) ? "c4" : "f(x)";
 						}

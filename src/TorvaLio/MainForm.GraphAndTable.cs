@@ -486,7 +486,7 @@ namespace TorvaLio
 		}
 		private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyValue == 187)
+			if (e.KeyCode == Keys.Oemplus)
 			{
 				MessageBox.Show("=");
 			}
